@@ -77,8 +77,8 @@ public class CarController2 : MonoBehaviour {
 	public static AudioSource source;
 
 	/// <summary>
-	/// The default of 100 is written to "Hscore" in Start. A run must score more than this to
-	/// replace it.
+	/// Start reads the saved "Hscore" into it, keeping this default of 100 when none is saved. A run
+	/// must score more than this to replace it.
 	/// </summary>
 	static public int HighScore=100;
 
@@ -91,8 +91,8 @@ public class CarController2 : MonoBehaviour {
     {
         counter = 0;
 
-        // This overwrites the stored "Hscore" with the current static value on every scene start.
-        // Any value saved by an earlier session is replaced.
+        // The best saved by an earlier session is kept; the default is saved when there is none.
+        HighScore = PlayerPrefs.GetInt("Hscore", HighScore);
         PlayerPrefs.SetInt("Hscore", HighScore);
 
         source = GetComponent<AudioSource>();
@@ -118,6 +118,7 @@ public class CarController2 : MonoBehaviour {
 
 			Levels ();
 			RaceSound ();
+			TiltControl ();
 
 			// Scene build index 1 uses the wider road limits in Clamp2. Every other scene uses
 			// Clamp.
@@ -130,7 +131,6 @@ public class CarController2 : MonoBehaviour {
 			// NormalSpeed moves the car forward by 1 unit every physics step whatever the input.
 			// The throttle, coast and brake movement is added on top of that.
 			NormalSpeed (); 			
-			TiltControl ();
 
 			if (isRacing == true) {
 				Race ();
@@ -207,8 +207,6 @@ public class CarController2 : MonoBehaviour {
 
 				LevelCompleted.SetActive (true);
 				isLevelcompleted = true;
-				// Only levels 1 and 2 save the high score when the level is finished. The other
-				// levels save it only in CollisionRules on a crash.
 				HighScoreCalc ();
 
 				PlayerPrefs.SetInt ("unlock", 2);
@@ -689,11 +687,12 @@ public class CarController2 : MonoBehaviour {
         }
 
 
-        // The flag is cleared straight after use so the advert call runs once for each completion
-        // seen by this check.
+        // The flag is cleared straight after use so the high score and the advert call run once for
+        // each completion seen by this check.
         if (isLevelcompleted == true)
         {
             isLevelcompleted = false;
+            HighScoreCalc();
             adtest.UnityShow();
         }
     }

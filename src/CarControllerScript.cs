@@ -2,8 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// An alternative car controller driven from Update. Its "start" is lowercase, so Unity never calls
-/// it as the Start message, and rb and the centre of mass are never set.
+/// An alternative car controller driven from Update. Start sets rb and the centre of mass.
 /// </summary>
 public class CarControllerScript : MonoBehaviour {
 
@@ -29,7 +28,7 @@ public class CarControllerScript : MonoBehaviour {
    private float maxBrake = 1f;
 
 
-    void start()
+    void Start()
     {
         rb = GetComponent<Rigidbody>();
 

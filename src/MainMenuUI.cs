@@ -100,7 +100,8 @@ public class MainMenuUI : MonoBehaviour {
 
 
 		// Saved key "unlock" holds the highest open stage 1 level; overlays for level 2 up to that
-		// value are hidden. Values below 2 or above 10 hide none.
+		// value are hidden. Values below 2 hide none; 10 and above, after the stage is finished,
+		// hide all.
 		if (PlayerPrefs.GetInt ("unlock") == 2) {
 
 				Level2Unlock.SetActive (false);
@@ -161,7 +162,7 @@ public class MainMenuUI : MonoBehaviour {
 				Level7Unlock.SetActive(false);
 				Level8Unlock.SetActive(false);
 				Level9Unlock.SetActive(false);
-			}if( PlayerPrefs.GetInt("unlock") == 10){
+			}if( PlayerPrefs.GetInt("unlock") >= 10){
 				
 				Level2Unlock.SetActive(false);
 				Level3Unlock.SetActive(false);
@@ -174,8 +175,8 @@ public class MainMenuUI : MonoBehaviour {
 				Level10Unlock.SetActive(false);
 			}
 
-			// Same scheme for stage 2 with "unlock2", values 12 to 20; level 11 never has an
-			// overlay.
+			// Same scheme for stage 2 with "unlock2", values 12 to 20 and above; level 11 never has
+			// an overlay.
 			if (PlayerPrefs.GetInt ("unlock2") == 12) {
 
 				
@@ -234,7 +235,7 @@ public class MainMenuUI : MonoBehaviour {
 				Level17Unlock.SetActive(false);
 				Level18Unlock.SetActive(false);
 				Level19Unlock.SetActive(false);
-			}if( PlayerPrefs.GetInt("unlock2") == 20){
+			}if( PlayerPrefs.GetInt("unlock2") >= 20){
 				
 				Level12Unlock.SetActive(false);
 				Level13Unlock.SetActive(false);
@@ -250,7 +251,7 @@ public class MainMenuUI : MonoBehaviour {
 
 
 
-			// Same scheme for stage 3 with "unlock3", values 22 to 30.
+			// Same scheme for stage 3 with "unlock3", values 22 to 30 and above.
 			if (PlayerPrefs.GetInt ("unlock3") == 22) {
 				
 				
@@ -309,7 +310,7 @@ public class MainMenuUI : MonoBehaviour {
 				Level27Unlock.SetActive(false);
 				Level28Unlock.SetActive(false);
 				Level29Unlock.SetActive(false);
-			}if( PlayerPrefs.GetInt("unlock3") == 30){
+			}if( PlayerPrefs.GetInt("unlock3") >= 30){
 				
 				Level22Unlock.SetActive(false);
 				Level23Unlock.SetActive(false);
