@@ -79,23 +79,31 @@ public class MenuTests {
 			status = Run ("click MainMenuUI.Play", "click MainMenuUI.Stage" + stage + "Levels", "key escape");
 			Assert.True (Shown (status, "StageMenu"));
 			Assert.False (Shown (status, "Stage" + stage + "Panel"));
-			status = Run ("click MainMenuUI.Back");
+			Run ("click MainMenuUI.Back");
 		}
 
 		Run ("key escape", "click MainMenuUI.Quit");
 		Assert.True (Engine.quit);
 	}
 
+	/// <summary>
+	/// The menu of a launch with that progress saved, after its first step.
+	/// </summary>
+	static MainMenuUI MenuWithProgress (int unlock, int unlock2, int unlock3) {
+
+		PlayerPrefs.DeleteAll ();
+		PlayerPrefs.SetInt ("unlock", unlock);
+		PlayerPrefs.SetInt ("unlock2", unlock2);
+		PlayerPrefs.SetInt ("unlock3", unlock3);
+		Launch (keepSaved: true);
+		Run ("wait 0.02");
+		return Find<MainMenuUI> ();
+	}
+
 	[Fact]
 	public void SavedProgressHidesTheLockOfEachOpenLevel () {
 
-		PlayerPrefs.DeleteAll ();
-		PlayerPrefs.SetInt ("unlock", 4);
-		PlayerPrefs.SetInt ("unlock2", 15);
-		PlayerPrefs.SetInt ("unlock3", 22);
-		Launch (keepSaved: true);
-		Run ("wait 0.02");
-		MainMenuUI menu = Find<MainMenuUI> ();
+		MainMenuUI menu = MenuWithProgress (4, 15, 22);
 		for (int level = 2; level <= 30; level++) {
 			GameObject overlay = (GameObject) typeof (MainMenuUI).GetField ("Level" + level + "Unlock")?.GetValue (menu);
 			bool open = level <= 4 || (level >= 12 && level <= 15) || level == 22;
@@ -106,13 +114,7 @@ public class MenuTests {
 	[Fact]
 	public void FinishingTheLastLevelOfAStageKeepsAllItsLevelsOpen () {
 
-		PlayerPrefs.DeleteAll ();
-		PlayerPrefs.SetInt ("unlock", 11);
-		PlayerPrefs.SetInt ("unlock2", 21);
-		PlayerPrefs.SetInt ("unlock3", 31);
-		Launch (keepSaved: true);
-		Run ("wait 0.02");
-		MainMenuUI menu = Find<MainMenuUI> ();
+		MainMenuUI menu = MenuWithProgress (11, 21, 31);
 		Assert.All (typeof (MainMenuUI).GetFields ().Where (f => f.Name.EndsWith ("Unlock")), f => Assert.False (((GameObject) f.GetValue (menu)).activeSelf, f.Name));
 	}
 
