@@ -207,7 +207,6 @@ public class CarController2 : MonoBehaviour {
 
 				LevelCompleted.SetActive (true);
 				isLevelcompleted = true;
-				HighScoreCalc ();
 
 				PlayerPrefs.SetInt ("unlock", 2);
 			}
@@ -225,7 +224,6 @@ public class CarController2 : MonoBehaviour {
 
                 LevelCompleted.SetActive(true);
                 isLevelcompleted = true;
-                HighScoreCalc();
 
 				PlayerPrefs.SetInt ("unlock", 3);
             }
