@@ -22,7 +22,10 @@ public class CarControllerScript : MonoBehaviour {
 	private float speed = 120.0f;
 
    private float moveSpeed = 10f;
-   private float maxSpeed = 10f;
+   /// <summary>
+   /// Race adds 1 to moveSpeed per call until it reaches this top speed, as in CarController2.
+   /// </summary>
+   private float maxSpeed = 400f;
    private float reverse = 14f;
    private float maxReverse = 12f;
    private float maxBrake = 1f;
@@ -45,10 +48,8 @@ public class CarControllerScript : MonoBehaviour {
 
         if (isRacing == true)
         {
-            moveSpeed += 1;
-            // maxSpeed rises by 2 with every Race call, but it is never read to limit moveSpeed.
-            // Speed keeps growing while the throttle is held.
-            maxSpeed += 2;
+            if (moveSpeed < maxSpeed)
+                moveSpeed += 1;
             Debug.Log("Inside race called");
 
             double z1 = transform.position.z;
@@ -81,6 +82,7 @@ public class CarControllerScript : MonoBehaviour {
         isRacing = false;
         noRacing = true;
         i = 0.2f;
+        reverse = moveSpeed;
 
     }
 
@@ -91,9 +93,9 @@ public class CarControllerScript : MonoBehaviour {
 
         if (reverse > maxReverse)
         {
-            // The coasting speed is moveSpeed minus a growing offset i. It starts at 0.2, set on
-            // release, and gains 0.3 per call. The branch stops once the result drops to 12 or
-            // below.
+            // The coasting speed is moveSpeed minus a growing offset i. Each release starts reverse
+            // again from moveSpeed and i from 0.2, which gains 0.3 per call. The branch stops once
+            // the result drops to 12 or below.
             reverse = moveSpeed - i;
             i = i + 0.3f;
 
@@ -124,6 +126,7 @@ public class CarControllerScript : MonoBehaviour {
 
 
         j = 1;
+        brakeSpeed = 5.0f;
 
     }
 
@@ -145,10 +148,10 @@ public class CarControllerScript : MonoBehaviour {
         if (transform.position.z < maxBrake)
         {
             // j starts at 1 and rises by 0.5 per call, so the brake speed drops by 1, 1.5, 2 …
-            // 4.5. From 5 that gives 4, 2.5, 0.5, −1.5, and it goes negative.
+            // 4.5. From 5 that gives 4, 2.5, 0.5, then 0, where the car stops.
             if (j < 5)
             {
-                brakeSpeed = brakeSpeed - (j);
+                brakeSpeed = Mathf.Clamp (brakeSpeed - (j), 0f, brakeSpeed);
                 j = j + 0.5f;
                 transform.Translate(Vector3.forward * brakeSpeed * (Time.deltaTime * filter));
             }

@@ -87,8 +87,19 @@ public class ComponentTests {
 
 		Run ("click CarControllerScript.OnBrakePress");
 		Assert.True (Step () < coast, "brakes");
+		float braked = car.transform.position.z;
 		Run ("wait 1");
 		Assert.Equal (0f, Step ());
+		Assert.True (car.transform.position.z >= braked, "never backwards");
+
+		Run ("click CarControllerScript.OnButtonPress", "wait 0.02", "click CarControllerScript.OnButtonRelease", "wait 2");
+		Run ("click CarControllerScript.OnButtonPress", "wait 0.02", "click CarControllerScript.OnButtonRelease");
+		Assert.True (Step () > 0f, "coasts again");
+		Run ("click CarControllerScript.OnBrakePress");
+		Assert.True (Step () > 0f, "brakes again");
+
+		Run ("click CarControllerScript.OnButtonPress", "wait 10");
+		Assert.Equal (Step (), Step (), 2);
 
 		Run ("tilt 0.5", "wait 0.1");
 		Assert.Equal (0.5f * 0.02f * 120f * 5, car.transform.position.x, 3);
