@@ -15,8 +15,9 @@ public class EscapeKey : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// Escape opens the quit panel and mutes all audio; Continue restores volume to 1.
-		if (Input.GetKeyDown (KeyCode.Escape)) {
+		// Escape opens the quit panel and mutes all audio, or, while a stage menu is shown, goes
+		// back to the main menu; Continue restores volume to 1.
+		if (Input.GetKeyDown (KeyCode.Escape) && (StageMenu == null || !StageMenu.activeInHierarchy)) {
 
 			QuitPanel.SetActive(true);
 

@@ -61,7 +61,7 @@ public class MainMenuUI : MonoBehaviour {
 		MainMenu.SetActive (true);
 	}
 	
-	void FixedUpdate () {
+	void Update () {
 		
 
 		// Each Escape branch steps back one menu level; the checks are separate ifs, so several
@@ -117,8 +117,7 @@ public class MainMenuUI : MonoBehaviour {
 				Level4Unlock.SetActive(false);
 			}
 
-			// Rerun every physics step, so a newly saved value takes effect without reloading the
-			// menu.
+			// Rerun every frame, so a newly saved value takes effect without reloading the menu.
 			if( PlayerPrefs.GetInt("unlock") == 5){
 				
 				Level2Unlock.SetActive(false);

@@ -193,6 +193,13 @@ public class StageTests {
 		Assert.False (Shown (status, "QuitPanel"));
 		Assert.Equal (1f, AudioListener.volume);
 
+		EscapeKey escape = Find<EscapeKey> ();
+		escape.StageMenu = new GameObject ("StageMenu");
+		escape.MainMenu = new GameObject ("MainMenu");
+		escape.MainMenu.SetActive (false);
+		Run ("key escape");
+		Assert.True (escape.MainMenu.activeSelf && !escape.StageMenu.activeSelf && !escape.QuitPanel.activeSelf, "stage menu back to the main menu");
+
 		Run ("key escape", "click EscapeKey.Quit");
 		Assert.True (Engine.quit);
 	}
