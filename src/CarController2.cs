@@ -559,7 +559,7 @@ public class CarController2 : MonoBehaviour {
         // **************** LEVEL 23 ****************
         else if (StageLevels.count == 23)
         {
-			SetValues (0.0f, 235000.0f);
+			SetValues (0.0f, 23500.0f);
 
 			if (CarController2.JeepPos >= 23500) {
 				source.mute = true;
