@@ -738,15 +738,6 @@ public class CarController2 : MonoBehaviour {
         float xMin = -388f;
         float xMax = -316f;   //top of roadblock
 
-        
-        float z1Min = 4.39f;
-        float z1Max = 4.39f;
-
-        float zcam1min = posZ;
-        float zcam2max = posZ + 1280; 
-
-
-       
         transform.position = new Vector3(Mathf.Clamp(posX, xMin, xMax), posY, posZ);
     }
 
@@ -769,16 +760,6 @@ public class CarController2 : MonoBehaviour {
 
         float xMin = -410f;
         float xMax = -291f;   //top of roadblock
-
-     
-
-        float z1Min = 4.39f;
-        float z1Max = 4.39f;
-
-        float zcam1min = posZ;
-        float zcam2max = posZ + 1280;
-
-       
 
         transform.position = new Vector3(Mathf.Clamp(posX, xMin, xMax), posY, posZ);
     }
@@ -897,8 +878,6 @@ public class CarController2 : MonoBehaviour {
     {
         if (brakeVlaue == true && noRacing == false)
         {
-            float brakeValue = moveSpeed + 70f;
-
             // Braking takes 4 off moveSpeed per step and stops once moveSpeed reaches maxReverse.
             // One step can take it up to 4 below that, for example from 14 down to 10.
             if (moveSpeed > maxReverse)

@@ -132,12 +132,6 @@ public class CarControllerScript : MonoBehaviour {
 
     public void brake()
     {
-        float posX;
-
-        float posY;
-
-        posX = transform.position.x;
-        posY = transform.position.y;
         Debug.Log("Brake");
 
         Debug.Log(string.Format("Z position:{0}", brakePos));

@@ -86,31 +86,6 @@ public class CollisionRules : MonoBehaviour
 
     private void OnCollisionEnter(Collision col)
     {
-        float posX;
-
-        float posY;
-
-        float posZ;
-
-        posX = transform.position.x;
-        posY = transform.position.y;
-        posZ = transform.position.z;
-
-        float xMin = -182f;
-        float xMax = -156f;   //top of roadblock
-
-
-
-
-        float maxpos = 0.15f;
-
-        float z1Min = 0.2f;
-
-        float zcam1min = posZ;
-        float zcam2max = posZ + 1280;
-
-
-
         // Only objects tagged "Traffic" count as a crash. It freezes the car through isCollide,
         // mutes the engine, and saves the score if it is strictly above the high score.
         if (col.gameObject.tag == "Traffic")
