@@ -49,10 +49,8 @@ public class DestroyThis11 : MonoBehaviour {
 	{
 		if (pos < CarController2.JeepPos)
 		{
-
-			float pos1 = CarController2.JeepPos;
             // Traffic2 is placed 700 units ahead of the player at a fixed x and y.
-            AreaManager.Traffic2.transform.position = new Vector3(-358f, 10.31798f, pos1 + 700);
+            AreaManager.Traffic2.transform.position = new Vector3(-358f, 10.31798f, CarController2.JeepPos + 700);
             AreaManager.Traffic2.SetActive(true);
 
             // The loop turns on exactly 9 children. Traffic2 needs at least 9 children, or

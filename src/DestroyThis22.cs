@@ -39,12 +39,9 @@ public class DestroyThis22 : MonoBehaviour {
 		// just hiding this car.
 		if (pos < CarController2.JeepPos) {
 
-			// This local hides the pos field; it holds the player's z, not this car's.
-			float pos = CarController2.JeepPos;
-
 			// The group is placed 700 units ahead of the player, e.g. player at z 1000 puts it at
 			// z 1700.
-			AreaManager.Traffic.transform.position = new Vector3(-358f , 10.31798f , pos +  700f);
+			AreaManager.Traffic.transform.position = new Vector3(-358f , 10.31798f , CarController2.JeepPos +  700f);
 			AreaManager.Traffic.SetActive (true);
 
 			// Re-enables the first nine children, which earlier passed cars switched off; the
