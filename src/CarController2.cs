@@ -43,7 +43,7 @@ public class CarController2 : MonoBehaviour {
     public Transform centre;
     private bool isRacing;
     private bool noRacing;
-    private bool brakeVlaue;
+    private bool brakeValue;
     private float i;
     private float j;
     private float brakePos;
@@ -151,7 +151,7 @@ public class CarController2 : MonoBehaviour {
 				if (source.pitch < 0.0f) {
 					source.pitch = 0.1f;
 				}
-            } else if (brakeVlaue == true && noRacing == false)
+            } else if (brakeValue == true && noRacing == false)
             {
 				brake ();
             }
@@ -866,7 +866,7 @@ public class CarController2 : MonoBehaviour {
     /// </summary>
     public void OnBrakePress()
     {
-        brakeVlaue = true;
+        brakeValue = true;
         noRacing = false;
         brake();
  
@@ -876,7 +876,7 @@ public class CarController2 : MonoBehaviour {
 
     public void brake()
     {
-        if (brakeVlaue == true && noRacing == false)
+        if (brakeValue == true && noRacing == false)
         {
             // Braking takes 4 off moveSpeed per step and stops once moveSpeed reaches maxReverse.
             // One step can take it up to 4 below that, for example from 14 down to 10.

@@ -9,7 +9,7 @@ public class CarControllerScript : MonoBehaviour {
     public Transform centre;
     private bool isRacing;
     private bool noRacing;
-    private bool brakeVlaue;
+    private bool brakeValue;
     private float i;
     private float j;
     private float brakePos;
@@ -117,7 +117,7 @@ public class CarControllerScript : MonoBehaviour {
 
     public void OnBrakePress()
     {
-        brakeVlaue = true;
+        brakeValue = true;
         noRacing = false;
 
         brakePos = transform.position.z;
@@ -203,7 +203,7 @@ public class CarControllerScript : MonoBehaviour {
             noRace();
 
         }
-        else if (brakeVlaue == true && noRacing == false)
+        else if (brakeValue == true && noRacing == false)
         {
             brake();
         }	
