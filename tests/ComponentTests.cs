@@ -102,6 +102,6 @@ public class ComponentTests {
 		Assert.Equal (Step (), Step (), 2);
 
 		Run ("tilt 0.5", "wait 0.1");
-		Assert.Equal (0.5f * 0.02f * 120f * 5, car.transform.position.x, 3);
+		Assert.Equal (0.5f * Engine.step * 120f * 5, car.transform.position.x, 3);
 	}
 }
